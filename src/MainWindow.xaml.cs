@@ -434,7 +434,7 @@ namespace launcher_en
 
                     if (!string.IsNullOrEmpty(version.file))
                     {
-                        var zipPath = Path.Combine(AppDir, version.file);
+                        var zipPath = PathInAppDir(version.file);
                         fileProgressBar.Value = 0;
 
                         await DownloadFileWithProgressAsync(PatchBaseUrl + version.file, zipPath);
@@ -458,7 +458,7 @@ namespace launcher_en
                         {
                             try
                             {
-                                var full = Path.Combine(AppDir, path);
+                                var full = PathInAppDir(path);
                                 if (File.Exists(full)) File.Delete(full);
                             }
                             catch { }
@@ -486,7 +486,7 @@ namespace launcher_en
 
             foreach (var entry in archive.Entries)
             {
-                var dest      = Path.Combine(AppDir, entry.FullName);
+                var dest      = PathInAppDir(entry.FullName);
                 var directory = Path.GetDirectoryName(dest);
 
                 if (!string.IsNullOrEmpty(directory))
@@ -495,6 +495,17 @@ namespace launcher_en
                 if (!string.IsNullOrEmpty(entry.Name))
                     entry.ExtractToFile(dest, true);
             }
+        }
+
+        private static string PathInAppDir(string relativePath)
+        {
+            var root = Path.GetFullPath(AppDir).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            var full = Path.GetFullPath(Path.Combine(AppDir, relativePath));
+
+            if (!full.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+                throw new IOException("Path outside the launcher folder: " + relativePath);
+
+            return full;
         }
 
         private async Task CheckImportantFilesAsync()
@@ -536,7 +547,7 @@ namespace launcher_en
                         lblStatus.Text = "Repairing " + f.path + "...";
                         fileProgressBar.Value = 0;
                         var url = PatchBaseUrl + f.file;
-                        var zipPath = Path.Combine(AppDir, f.file);
+                        var zipPath = PathInAppDir(f.file);
                         await DownloadFileWithProgressAsync(url, zipPath);
 
                         fileProgressBar.Value = 70;
